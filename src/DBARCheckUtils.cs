@@ -17,7 +17,7 @@ namespace ZenmeMex.Oracle.ConnectionPoolWrapper
     /// <summary>
     /// Permissions required by Object Manipulator module.
     /// </summary>
-    public struct UIAPriv
+    public partial struct UIAPriv
     {
     }
 

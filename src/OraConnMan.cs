@@ -2,9 +2,7 @@ using System;
 using System.Security;
 using ZenmeMex.Common.Foundation;
 using Devart.Data.Oracle;
-using ZenmeMex.Common.Business.ConnectionManager.SqlGenerator;
 using System.ComponentModel;
-using ZenmeMex.Common.Business.Translation;
 
 namespace ZenmeMex.Oracle.ConnectionPoolWrapper
 {

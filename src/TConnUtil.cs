@@ -38,7 +38,7 @@ namespace ZenmeMex.Oracle.ConnectionPoolWrapper
 
          // The manager takes an array of profiles, so a single profile is wrapped in a one-element
          // array.
-         var isValid = TConnectionManager.IsConnectionProfileValid(new[] { aConnectionProfile }) == 0;
+         var isValid = TConnectionManager.IsConnectionProfileValid(new[] { aConnectionProfile }, TBaseCommon.ProductModule.ProductModule_None) == 0;
          if (isValid)
          {
             Connected(aConnectionProfile);
@@ -72,7 +72,7 @@ namespace ZenmeMex.Oracle.ConnectionPoolWrapper
             return false;
          }
 
-         var isValid = TConnectionManager.IsConnectionProfileValid(new[] { aConnectionProfile1, aConnectionProfile2 }) == 0;
+         var isValid = TConnectionManager.IsConnectionProfileValid(new[] { aConnectionProfile1, aConnectionProfile2 }, TBaseCommon.ProductModule.ProductModule_None) == 0;
          // Both profiles are marked connected only when the combined check returns 0; on failure
          // neither is recorded, even if one of them alone would be valid.
          if (isValid)

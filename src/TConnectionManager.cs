@@ -655,7 +655,7 @@ namespace ZenmeMex.Oracle.ConnectionPoolWrapper
 				case OraConnectMethod.TNS:
 					if (aProfile.ConnectAs != OraConnectMode.NORMAL)
 					{
-						strConnectString = string.Format(rsConnectionPoolCommon.ConnString_LoginNameAtHost_ConectAs, aProfile.LoginName, aProfile.Host, aProfile.ConnectAs.ToString());
+						strConnectString = string.Format(rsConnectionPoolCommon.ConnString_LoginNameAtHost_ConectAs, aProfile.LoginName, aProfile.Host, rsConnectionPoolCommon.ConnectAs, aProfile.ConnectAs.ToString());
 					}
 					else
 					{
@@ -665,31 +665,31 @@ namespace ZenmeMex.Oracle.ConnectionPoolWrapper
 				case OraConnectMethod.DIRECT:
 					if (aProfile.ConnectAs != OraConnectMode.NORMAL)
 					{
-						strConnectString = string.Format(rsConnectionPoolCommon.ConnString_LoginNameAtHost_ConectAs_UsingDirectConnect, aProfile.LoginName, aProfile.Host, aProfile.ConnectAs.ToString());
+						strConnectString = string.Format(rsConnectionPoolCommon.ConnString_LoginNameAtHost_ConectAs_UsingDirectConnect, aProfile.LoginName, aProfile.Host, rsConnectionPoolCommon.ConnectAs, aProfile.ConnectAs.ToString(), aProfile.ServiceName);
 					}
 					else
 					{
-						strConnectString = string.Format(rsConnectionPoolCommon.ConnString_LoginNameAtHost_UsingDirect, aProfile.LoginName, aProfile.Host);
+						strConnectString = string.Format(rsConnectionPoolCommon.ConnString_LoginNameAtHost_UsingDirect, aProfile.LoginName, aProfile.Host, aProfile.ServiceName);
 					}
 					break;
 				case OraConnectMethod.DIRECTSID:
 					if (aProfile.ConnectAs != OraConnectMode.NORMAL)
 					{
-						strConnectString = string.Format(rsConnectionPoolCommon.ConnString_LoginNameAtHost_ConectAs_UsingDirectConnect_SessionID, aProfile.LoginName, aProfile.Host, aProfile.ConnectAs.ToString());
+						strConnectString = string.Format(rsConnectionPoolCommon.ConnString_LoginNameAtHost_ConectAs_UsingDirectConnect_SessionID, aProfile.LoginName, aProfile.Host, rsConnectionPoolCommon.ConnectAs, aProfile.ConnectAs.ToString(), aProfile.SID, aProfile.Port);
 					}
 					else
 					{
-						strConnectString = string.Format(rsConnectionPoolCommon.ConnString_LoginNameAtHost_UsingDirect_SessionID, aProfile.LoginName, aProfile.Host);
+						strConnectString = string.Format(rsConnectionPoolCommon.ConnString_LoginNameAtHost_UsingDirect_SessionID, aProfile.LoginName, aProfile.Host, aProfile.SID, aProfile.Port);
 					}
 					break;
 				case OraConnectMethod.LDAP:
 					if (aProfile.ConnectAs != OraConnectMode.NORMAL)
 					{
-						strConnectString = string.Format(rsConnectionPoolCommon.ConnString_LoginNameAtHost_ConectAs_UsingLDAP, aProfile.LoginName, aProfile.Host, aProfile.ConnectAs.ToString());
+						strConnectString = string.Format(rsConnectionPoolCommon.ConnString_LoginNameAtHost_ConectAs_UsingLDAP, aProfile.LoginName, aProfile.Host, rsConnectionPoolCommon.ConnectAs, aProfile.ConnectAs.ToString(), aProfile.LDAPDesc, rsConnectionPoolCommon.ConnectionMethod_LDAP);
 					}
 					else
 					{
-						strConnectString = string.Format(rsConnectionPoolCommon.ConnString_LoginNameAtHost_UsingLDAP, aProfile.LoginName, aProfile.Host);
+						strConnectString = string.Format(rsConnectionPoolCommon.ConnString_LoginNameAtHost_UsingLDAP, aProfile.LoginName, aProfile.Host, rsConnectionPoolCommon.ConnectionMethod_LDAP);
 					}
 					break;
 			}
@@ -886,9 +886,7 @@ namespace ZenmeMex.Oracle.ConnectionPoolWrapper
                         // is kept: the licence message, or an empty one after a cancel.
                         if (bolTableResult && bolResult)
                         {
-                            // ErrorCode and its Parameter are read from the first Connection node,
-                            // whichever node i is being handled.
-                            XmlNode returnNode = aNodeList.Item(0);
+                            XmlNode returnNode = aNodeList.Item(i);
                             XmlAttribute errorCode = returnNode.Attributes["ErrorCode"];
                             if (errorCode != null)
                             {
@@ -2298,12 +2296,11 @@ namespace ZenmeMex.Oracle.ConnectionPoolWrapper
 							aErrorMsg += "\n\t" + "QUEST_SC_CLIENT_INFO_DIM";
 						}
 						else { aPrivilege.PrivUIA.PASCClientInfo = true; }
-						// The module dimension counts toward the missing list but sets no flag of
-						// its own.
 						if (GetXmlAttribute(doc, 8, "QuestSCModuleDim").ToUpper() == "FALSE")
 						{
 							aErrorMsg += "\n\t" + "QUEST_SC_MODULE_DIM";
 						}
+						else { aPrivilege.PrivUIA.PASCModule = true; }
 						if (GetXmlAttribute(doc, 8, "QuestSCSqlStatFact").ToUpper() == "FALSE")
 						{
 							aErrorMsg += "\n\t" + "QUEST_SC_SQL_STAT_FACT";
@@ -2509,6 +2506,7 @@ namespace ZenmeMex.Oracle.ConnectionPoolWrapper
 						}
 						catch (Exception ex)
 						{
+							result = TConnectionManager.FAILED;
 							TBaseLogMessage.SendException(LogCategory.ConnectionControl, ex);
 						}
 					}

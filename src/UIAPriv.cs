@@ -4,7 +4,7 @@ namespace ZenmeMex.Oracle.ConnectionPoolWrapper
     /// Value type, so assigning or passing it copies every flag; changing a field on a copy leaves
     /// the original unchanged.
     /// </summary>
-    public struct UIAPriv
+    public partial struct UIAPriv
     {
         public PrivAccess RecommendIndex;
 

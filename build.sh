@@ -1,0 +1,27 @@
+#!/bin/bash
+# Builds everything into out/: the library, the stand-ins (managed and native), the tests and the example.
+#   bash build.sh          build only
+#   bash build.sh test     build, then run every test under Mono and Xvfb
+#   bash build.sh example  build, then run the example program
+set -e
+cd "$(dirname "$0")"
+mkdir -p out
+for project in stubs/DevExpress/DevExpress.csproj stubs/Devart.Data.Oracle/Devart.Data.Oracle.csproj \
+               src/ZenmeMex.Oracle.ConnectionPoolWrapper.csproj stubs/ConnPoolLib/ConnPoolLib.StandIn.csproj \
+               tests/ZenmeMex.Oracle.ConnectionPoolWrapper.Tests.csproj example/Example.csproj; do
+  dotnet build "$project" -nologo -v q -clp:ErrorsOnly
+done
+gcc -shared -fPIC -O2 -o out/libkernel32.so stubs/kernel32/kernel32.c -ldl
+gcc -shared -fPIC -O2 -o out/ConnPoolLib.dll stubs/ConnPoolLib/ConnPoolLib.c -ldl
+export MONO_IOMAP=all
+case "$1" in
+  test)
+    cd out
+    xvfb-run -a mono "$HOME/.nuget/packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe" \
+      ZenmeMex.Oracle.ConnectionPoolWrapper.Tests.dll -noshadow -parallel none
+    ;;
+  example)
+    cd out
+    CONNPOOL_STANDIN="$PWD/../example/world/ConnPoolLib.xml" xvfb-run -a mono Example.exe
+    ;;
+esac

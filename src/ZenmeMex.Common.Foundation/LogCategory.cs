@@ -1,0 +1,8 @@
+namespace ZenmeMex.Common.Foundation
+{
+	public enum LogCategory
+	{
+		Connection,
+		ConnectionControl
+	}
+}
