@@ -9,16 +9,16 @@ mkdir -p out
 for project in stubs/DevExpress/DevExpress.csproj stubs/Devart.Data.Oracle/Devart.Data.Oracle.csproj \
                src/ZenmeMex.Oracle.ConnectionPoolWrapper.csproj stubs/ConnPoolLib/ConnPoolLib.StandIn.csproj \
                tests/ZenmeMex.Oracle.ConnectionPoolWrapper.Tests.csproj example/Example.csproj; do
-  dotnet build "$project" -nologo -v q -clp:ErrorsOnly
+  dotnet build "$project" -nologo -v q
 done
 gcc -shared -fPIC -O2 -o out/libkernel32.so stubs/kernel32/kernel32.c -ldl
 gcc -shared -fPIC -O2 -o out/ConnPoolLib.dll stubs/ConnPoolLib/ConnPoolLib.c -ldl
-export MONO_IOMAP=all
 case "$1" in
   test)
     cd out
     xvfb-run -a mono "$HOME/.nuget/packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe" \
-      ZenmeMex.Oracle.ConnectionPoolWrapper.Tests.dll -noshadow -parallel none
+      ZenmeMex.Oracle.ConnectionPoolWrapper.Tests.dll -noshadow -parallel none -xml TestResults.xml
+    python3 -c "import xml.etree.ElementTree as t; a = t.parse('TestResults.xml').getroot()[0]; print(a.get('passed') + ' passed, ' + a.get('failed') + ' failed')"
     ;;
   example)
     cd out

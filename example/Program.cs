@@ -48,7 +48,7 @@ namespace Example
 			wrong.Pin = "lion";
 			wrong.Host = "ORCL";
 			wrong.ConnectMethod = OraConnectMethod.TNS;
-			DataTable wrongTable = null;
+			DataTable wrongTable = new DataTable();
 			result = TConnectionManager.NewConnection(ref wrong, ref wrongTable);
 			Console.WriteLine("NewConnection with a wrong password: {0} \"{1}\"", Name(result), wrong.ErrorMessage);
 

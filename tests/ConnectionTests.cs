@@ -57,7 +57,7 @@ namespace ZenmeMex.Oracle.ConnectionPoolWrapper.Tests
 			{
 				Assert.False(TConnectionManager.EnsureConnectionPasswordSaved(new[] { adams }, "Save", "Save the password?"));
 			}
-			using (FormDriver.AnswerMessageBox(DialogResult.Yes, f => Assert.Contains("Save the password?", f.Controls.Cast<Control>().Select(c => c.Text))))
+			using (FormDriver.AnswerMessageBox(DialogResult.Yes, f => Assert.Equal("Save", f.Text)))
 			{
 				Assert.True(TConnectionManager.EnsureConnectionPasswordSaved(new[] { scott.ToLower() }, "Save", "Save the password?"));
 			}
