@@ -165,7 +165,7 @@ namespace ZenmeMex.Oracle.ConnectionPoolWrapper.Tests
 				Assert.Equal(TConnectionManager.DONE, TConnectionManager.RequestOracleSession(profile, out schema, out session));
 				Assert.Equal("SALES", schema);
 				Assert.Equal(ConnectionState.Open, session.State);
-				Assert.Empty(log.Where(l => l.Contains("Exception")));
+				Assert.DoesNotContain(log, l => l.Contains("Exception"));
 				session.Close();
 
 				world.User("SCOTT").SetAttributeValue("Password", "changed");

@@ -103,8 +103,11 @@ namespace ZenmeMex.Oracle.ConnectionPoolWrapper.Tests
 
 		private bool FRan;
 
-		public FormDriver(Func<Form, bool> aMatch, Action<Form> aAction)
+		private readonly bool FMustOpen;
+
+		public FormDriver(Func<Form, bool> aMatch, Action<Form> aAction, bool aMustOpen = true)
 		{
+			FMustOpen = aMustOpen;
 			FTimer.Interval = 100;
 			FTimer.Tick += delegate
 			{
@@ -131,6 +134,14 @@ namespace ZenmeMex.Oracle.ConnectionPoolWrapper.Tests
 		public static FormDriver For<T>(Action<T> aAction) where T : Form
 		{
 			return new FormDriver(f => f is T, f => aAction((T)f));
+		}
+
+		/// <summary>
+		/// Fails the test, and closes the form, if a form of this type opens.
+		/// </summary>
+		public static FormDriver Refuse<T>() where T : Form
+		{
+			return new FormDriver(f => f is T, f => { throw new Exception(typeof(T).Name + " opened."); }, false);
 		}
 
 		/// <summary>
@@ -161,7 +172,7 @@ namespace ZenmeMex.Oracle.ConnectionPoolWrapper.Tests
 			{
 				throw new Exception("The form's checks failed: " + FError.Message, FError);
 			}
-			Assert.True(FRan, "The form never opened.");
+			Assert.True(FRan || !FMustOpen, "The form never opened.");
 		}
 	}
 }

@@ -1,7 +1,7 @@
 // Stands in for the connection-pool library ConnPoolLib.dll (its managed half, called by the native shim ConnPoolLib.c):
 // reads the wrapper's XML command from the request temp file, answers it from the world file (OracleWorld) and the store,
 // and writes the reply to a new temp file whose number it returns. What is connected, and the passwords of this run,
-// live in memory only, and are forgotten when the world file's path changes.
+// live in memory only, and are forgotten at ExitApplication and when the world file's path changes.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -116,6 +116,7 @@ namespace ConnPoolLib.StandIn
 					return Reply("ReturnFreeConnection");
 				case "ExitApplication":
 					FConnected.Clear();
+					FRunPasswords.Clear();
 					FStore.Save();
 					return Reply("ReturnExitApplication");
 				case "ReloadConnectionProfile":
