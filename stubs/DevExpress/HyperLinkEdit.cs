@@ -1,6 +1,6 @@
 // Stand-in for the DevExpress WinForms hyperlink editor DevExpress.XtraEditors.HyperLinkEdit: a
-// LinkLabel showing its Text as a link, raising OpenLink when clicked (or Space/Enter pressed, or
-// ShowBrowser called). Nothing is opened by the stand-in itself.
+// LinkLabel showing its Text as a link, raising OpenLink when clicked (or Space/Enter pressed).
+// Nothing is opened by the stand-in itself.
 using System;
 using System.Windows.Forms;
 using DevExpress.XtraEditors.Controls;
@@ -41,21 +41,13 @@ namespace DevExpress.XtraEditors
 			}
 		}
 
-		/// <summary>
-		/// Opens the link: raises OpenLink, as a click does.
-		/// </summary>
-		public void ShowBrowser()
+		protected override void OnLinkClicked(LinkLabelLinkClickedEventArgs e)
 		{
+			base.OnLinkClicked(e);
 			if (this.OpenLink != null)
 			{
 				this.OpenLink(this, new OpenLinkEventArgs(this.Text));
 			}
-		}
-
-		protected override void OnLinkClicked(LinkLabelLinkClickedEventArgs e)
-		{
-			base.OnLinkClicked(e);
-			this.ShowBrowser();
 		}
 
 		private void Properties_Changed(object sender, EventArgs e)
