@@ -25,10 +25,41 @@ static void *cached_method;
 static int log_dest;
 static void *main_handle;
 
+/* Mono's embedding API, looked up once when this library is loaded. */
+static get_domain_fn domain_get;
+static get_domain_fn root_domain;
+static thread_attach_fn thread_attach;
+static assembly_open_fn assembly_open;
+static get_image_fn get_image;
+static class_from_name_fn class_from_name;
+static method_from_name_fn method_from_name;
+static runtime_invoke_fn runtime_invoke;
+static object_unbox_fn object_unbox;
+static print_exception_fn print_exception;
+
+static void *mono(const char *name)
+{
+	void *function = dlsym(RTLD_DEFAULT, name);
+	if (function == NULL)
+		fprintf(stderr, "ConnPoolLib: %s is not exported by this process\n", name);
+	return function;
+}
+
 /* The managed assembly's path, found from where this library was loaded (while the current directory is still the
- * one the load was relative to). */
+ * one the load was relative to), and the embedding API's functions. */
 __attribute__((constructor)) static void find_standin(void)
 {
+	domain_get = (get_domain_fn)mono("mono_domain_get");
+	root_domain = (get_domain_fn)mono("mono_get_root_domain");
+	thread_attach = (thread_attach_fn)mono("mono_thread_attach");
+	assembly_open = (assembly_open_fn)mono("mono_domain_assembly_open");
+	get_image = (get_image_fn)mono("mono_assembly_get_image");
+	class_from_name = (class_from_name_fn)mono("mono_class_from_name");
+	method_from_name = (method_from_name_fn)mono("mono_class_get_method_from_name");
+	runtime_invoke = (runtime_invoke_fn)mono("mono_runtime_invoke");
+	object_unbox = (object_unbox_fn)mono("mono_object_unbox");
+	print_exception = (print_exception_fn)mono("mono_print_unhandled_exception");
+
 	Dl_info info;
 	char library[PATH_MAX];
 	if (dladdr((void *)&find_standin, &info) == 0 || info.dli_fname == NULL || realpath(info.dli_fname, library) == NULL)
@@ -37,14 +68,6 @@ __attribute__((constructor)) static void find_standin(void)
 	if (slash != NULL)
 		*slash = '\0';
 	snprintf(standin_path, sizeof standin_path, "%s/ConnPoolLib.StandIn.dll", library);
-}
-
-static void *mono(const char *name)
-{
-	void *function = dlsym(RTLD_DEFAULT, name);
-	if (function == NULL)
-		fprintf(stderr, "ConnPoolLib: %s is not exported by this process\n", name);
-	return function;
 }
 
 void SetLogDest(int aFileNumber)
@@ -60,12 +83,8 @@ void SetMainHandle(void *aHandle)
 /* Returns the number of the reply file the stand-in wrote, or 0 when it could not be called. */
 int Execute(int aFileNumber)
 {
-	get_domain_fn domain_get = (get_domain_fn)mono("mono_domain_get");
-	get_domain_fn root_domain = (get_domain_fn)mono("mono_get_root_domain");
-	thread_attach_fn thread_attach = (thread_attach_fn)mono("mono_thread_attach");
-	runtime_invoke_fn runtime_invoke = (runtime_invoke_fn)mono("mono_runtime_invoke");
-	object_unbox_fn object_unbox = (object_unbox_fn)mono("mono_object_unbox");
-	if (!domain_get || !root_domain || !thread_attach || !runtime_invoke || !object_unbox || !standin_path[0])
+	if (!domain_get || !root_domain || !thread_attach || !assembly_open || !get_image || !class_from_name
+		|| !method_from_name || !runtime_invoke || !object_unbox || !standin_path[0])
 		return 0;
 
 	/* The caller's application domain (a test runner may use one of its own), else the root domain. */
@@ -76,12 +95,6 @@ int Execute(int aFileNumber)
 
 	if (domain != cached_domain || cached_method == NULL)
 	{
-		assembly_open_fn assembly_open = (assembly_open_fn)mono("mono_domain_assembly_open");
-		get_image_fn get_image = (get_image_fn)mono("mono_assembly_get_image");
-		class_from_name_fn class_from_name = (class_from_name_fn)mono("mono_class_from_name");
-		method_from_name_fn method_from_name = (method_from_name_fn)mono("mono_class_get_method_from_name");
-		if (!assembly_open || !get_image || !class_from_name || !method_from_name)
-			return 0;
 		void *assembly = assembly_open(domain, standin_path);
 		void *image = assembly ? get_image(assembly) : NULL;
 		void *klass = image ? class_from_name(image, "ConnPoolLib.StandIn", "ConnectionPool") : NULL;
@@ -100,7 +113,6 @@ int Execute(int aFileNumber)
 	void *result = runtime_invoke(cached_method, NULL, args, &exception);
 	if (exception != NULL || result == NULL)
 	{
-		print_exception_fn print_exception = (print_exception_fn)mono("mono_print_unhandled_exception");
 		if (exception != NULL && print_exception)
 			print_exception(exception);
 		return 0;
