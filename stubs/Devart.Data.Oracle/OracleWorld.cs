@@ -114,7 +114,8 @@ namespace Devart.Data.Oracle
 			{
 				return null;
 			}
-			return Homes.FirstOrDefault(h => string.Equals(h.Folder, FullPath(aHome), StringComparison.OrdinalIgnoreCase)
+			string folder = FullPath(aHome);
+			return Homes.FirstOrDefault(h => string.Equals(h.Folder, folder, StringComparison.OrdinalIgnoreCase)
 				|| string.Equals(h.Name, aHome, StringComparison.OrdinalIgnoreCase));
 		}
 
