@@ -13,15 +13,17 @@ for project in stubs/DevExpress/DevExpress.csproj stubs/Devart.Data.Oracle/Devar
 done
 gcc -shared -fPIC -O2 -o out/libkernel32.so stubs/kernel32/kernel32.c -ldl
 gcc -shared -fPIC -O2 -o out/ConnPoolLib.dll stubs/ConnPoolLib/ConnPoolLib.c -ldl
+# Each run starts its search for a free display at a number of its own, not at the one the last run may still hold.
+display="-a -n $((100 + $$ % 800))"
 case "$1" in
   test)
     cd out
-    xvfb-run -a mono "$HOME/.nuget/packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe" \
+    xvfb-run $display mono "$HOME/.nuget/packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe" \
       ZenmeMex.Oracle.ConnectionPoolWrapper.Tests.dll -noshadow -parallel none -xml TestResults.xml
     python3 -c "import xml.etree.ElementTree as t; a = t.parse('TestResults.xml').getroot()[0]; print(a.get('passed') + ' passed, ' + a.get('failed') + ' failed')"
     ;;
   example)
     cd out
-    CONNPOOL_STANDIN="$PWD/../example/world/ConnPoolLib.xml" xvfb-run -a mono Example.exe
+    CONNPOOL_STANDIN="$PWD/../example/world/ConnPoolLib.xml" xvfb-run $display mono Example.exe
     ;;
 esac

@@ -18,6 +18,8 @@ typedef void *(*method_from_name_fn)(void *klass, const char *name, int param_co
 typedef void *(*runtime_invoke_fn)(void *method, void *obj, void **params, void **exc);
 typedef void *(*object_unbox_fn)(void *obj);
 typedef void (*print_exception_fn)(void *exc);
+typedef void *(*enter_gc_unsafe_fn)(void **stackdata);
+typedef void (*exit_gc_unsafe_fn)(void *cookie, void **stackdata);
 
 static char standin_path[PATH_MAX + 32];
 static void *cached_domain;
@@ -36,6 +38,8 @@ static method_from_name_fn method_from_name;
 static runtime_invoke_fn runtime_invoke;
 static object_unbox_fn object_unbox;
 static print_exception_fn print_exception;
+static enter_gc_unsafe_fn enter_gc_unsafe;
+static exit_gc_unsafe_fn exit_gc_unsafe;
 
 static void *mono(const char *name)
 {
@@ -59,6 +63,8 @@ __attribute__((constructor)) static void find_standin(void)
 	runtime_invoke = (runtime_invoke_fn)mono("mono_runtime_invoke");
 	object_unbox = (object_unbox_fn)mono("mono_object_unbox");
 	print_exception = (print_exception_fn)mono("mono_print_unhandled_exception");
+	enter_gc_unsafe = (enter_gc_unsafe_fn)mono("mono_threads_enter_gc_unsafe_region");
+	exit_gc_unsafe = (exit_gc_unsafe_fn)mono("mono_threads_exit_gc_unsafe_region");
 
 	Dl_info info;
 	char library[PATH_MAX];
@@ -80,13 +86,8 @@ void SetMainHandle(void *aHandle)
 	main_handle = aHandle;
 }
 
-/* Returns the number of the reply file the stand-in wrote, or 0 when it could not be called. */
-int Execute(int aFileNumber)
+static int call_standin(int aFileNumber)
 {
-	if (!domain_get || !root_domain || !thread_attach || !assembly_open || !get_image || !class_from_name
-		|| !method_from_name || !runtime_invoke || !object_unbox || !standin_path[0])
-		return 0;
-
 	/* The caller's application domain (a test runner may use one of its own), else the root domain. */
 	void *domain = domain_get();
 	if (domain == NULL)
@@ -118,4 +119,20 @@ int Execute(int aFileNumber)
 		return 0;
 	}
 	return *(int *)object_unbox(result);
+}
+
+/* Returns the number of the reply file the stand-in wrote, or 0 when it could not be called. A P/Invoke leaves the
+ * thread in Mono's GC-safe state, so the runtime is entered GC-unsafe for the call and left before returning. */
+int Execute(int aFileNumber)
+{
+	if (!domain_get || !root_domain || !thread_attach || !assembly_open || !get_image || !class_from_name
+		|| !method_from_name || !runtime_invoke || !object_unbox || !enter_gc_unsafe || !exit_gc_unsafe
+		|| !standin_path[0])
+		return 0;
+
+	void *stackdata;
+	void *cookie = enter_gc_unsafe(&stackdata);
+	int reply = call_standin(aFileNumber);
+	exit_gc_unsafe(cookie, &stackdata);
+	return reply;
 }
