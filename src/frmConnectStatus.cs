@@ -50,7 +50,6 @@ namespace ZenmeMex.Oracle.ConnectionPoolWrapper
 			this.lblStatus.Location = new Point(20, 20);
 			this.lblStatus.Name = "lblStatus";
 			this.lblStatus.TabIndex = 0;
-			this.lblStatus.TextAlign = ContentAlignment.MiddleLeft;
 			// 
 			// frmConnectStatus
 			// 

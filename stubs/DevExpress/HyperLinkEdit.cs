@@ -1,7 +1,9 @@
 // Stand-in for the DevExpress WinForms hyperlink editor DevExpress.XtraEditors.HyperLinkEdit: a
-// LinkLabel showing its Text as a link, raising OpenLink when clicked (or Space/Enter pressed).
+// LinkLabel showing its Text as a link, underlined when its font is, raising OpenLink when clicked
+// (or Space/Enter pressed).
 // Nothing is opened by the stand-in itself.
 using System;
+using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
@@ -18,6 +20,7 @@ namespace DevExpress.XtraEditors
 		public HyperLinkEdit()
 		{
 			this.AutoSize = true;
+			this.LinkBehavior = LinkBehavior.NeverUnderline;
 			this.FProperties.Changed += new EventHandler(this.Properties_Changed);
 		}
 
@@ -38,6 +41,23 @@ namespace DevExpress.XtraEditors
 			set
 			{
 				this.FShowToolTips = value;
+			}
+		}
+
+		/// <summary>
+		/// Mono's text drawing leaves out a font's underline, so the underline is drawn under the text here.
+		/// </summary>
+		protected override void OnPaint(PaintEventArgs e)
+		{
+			base.OnPaint(e);
+			if (this.Font.Underline)
+			{
+				int width = TextRenderer.MeasureText(this.Text, this.Font).Width;
+				int y = this.Padding.Top + this.Font.Height - 2;
+				using (Pen pen = new Pen(this.LinkColor))
+				{
+					e.Graphics.DrawLine(pen, this.Padding.Left, y, this.Padding.Left + width, y);
+				}
 			}
 		}
 

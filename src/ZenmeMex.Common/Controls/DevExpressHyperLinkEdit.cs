@@ -26,7 +26,7 @@ namespace ZenmeMex.Common
 			set
 			{
 				this.FShowUnderLineWhenEdit = value;
-				this.UpdateUnderLine();
+				this.UpdateUnderLine(this.ContainsFocus);
 			}
 		}
 
@@ -49,13 +49,13 @@ namespace ZenmeMex.Common
 		protected override void OnEnter(EventArgs e)
 		{
 			base.OnEnter(e);
-			this.UpdateUnderLine();
+			this.UpdateUnderLine(true);
 		}
 
 		protected override void OnLeave(EventArgs e)
 		{
 			base.OnLeave(e);
-			this.UpdateUnderLine();
+			this.UpdateUnderLine(false);
 		}
 
 		protected override void OnParentChanged(EventArgs e)
@@ -70,15 +70,17 @@ namespace ZenmeMex.Common
 			this.UpdateBackColor();
 		}
 
-		private void UpdateUnderLine()
+		/// <summary>
+		/// The editor underlines its text when its font is underlined, so the underline is switched
+		/// in the appearance's font (or the control's, while the appearance sets none).
+		/// </summary>
+		private void UpdateUnderLine(bool aFocused)
 		{
-			if (this.ContainsFocus && !this.FShowUnderLineWhenEdit)
+			Font font = this.Properties.Appearance.Font ?? this.Font;
+			bool underline = this.FShowUnderLineWhenEdit || !aFocused;
+			if (font.Underline != underline)
 			{
-				this.LinkBehavior = LinkBehavior.NeverUnderline;
-			}
-			else
-			{
-				this.LinkBehavior = LinkBehavior.SystemDefault;
+				this.Properties.Appearance.Font = new Font(font, font.Style ^ FontStyle.Underline);
 			}
 		}
 
