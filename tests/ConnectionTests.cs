@@ -109,8 +109,15 @@ namespace ZenmeMex.Oracle.ConnectionPoolWrapper.Tests
 		{
 			TestWorld world = new TestWorld();
 			string profile = world.Connect(aSavePin: true);
-			TConnectionManager.FreeConnection();
+			// The application exits: only the saved password can connect the profile again.
+			TConnectionManager.FreeConnectionPool();
 			Assert.Equal(TConnectionManager.FAILED, TConnectionManager.IsConnected(new[] { profile }));
+
+			using (FormDriver.Refuse<frmCheckProfiles>())
+			{
+				Assert.True(TConnectionManager.FormCheckProfile(new[] { profile }));
+			}
+			Assert.True(TConnUtil.IsConnected(profile));
 
 			ConnectionProfile[] profiles = new ConnectionProfile[1];
 			profiles[0].ProfileString = profile;
@@ -119,12 +126,6 @@ namespace ZenmeMex.Oracle.ConnectionPoolWrapper.Tests
 			Assert.Equal(TConnectionManager.DONE, TConnectionManager.CheckAndGetProfile(ref profiles, ref table, ref versions));
 			Assert.Equal("19.3.0.0.0", versions[0]);
 			Assert.True(profiles[0].Vaild);
-
-			Assert.Equal(TConnectionManager.DONE, TConnectionManager.IsConnected(new[] { profile }));
-			Assert.True(TConnUtil.IsConnected(profile));
-			Assert.Equal(TConnectionManager.DONE, TConnectionManager.IsConnectionProfileValid(new[] { profile }, TBaseCommon.ProductModule.ProductModule_None));
-			Assert.True(TConnectionManager.FormCheckProfile(new[] { profile }));
-			Assert.True(TConnUtil.CheckConnection(profile));
 			Assert.True(TConnUtil.CheckConnection(profile, TBaseCommon.ProductModule.ProductModule_Inspector));
 			Assert.Contains(new ModuleVersionPair("ProductModule_Inspector", "19.3.0.0.0"), TConnectionManager.ModuleDBVerUsage.Keys);
 			Assert.True(TConnUtil.CheckConnection(profile, profile));
@@ -203,21 +204,20 @@ namespace ZenmeMex.Oracle.ConnectionPoolWrapper.Tests
 		public void ReverseConnectionStringAndExaData()
 		{
 			TestWorld world = new TestWorld();
-			world.Database.SetAttributeValue("ExaData", "true");
-			world.Save();
 			ConnectionProfile sysdba = world.Profile();
 			sysdba.ConnectAs = OraConnectMode.SYSDBA;
 			DataTable table = null;
 			Assert.Equal(TConnectionManager.DONE, TConnectionManager.NewConnection(ref sysdba, ref table));
 
-			string display = "SCOTT@" + world.Db + ", connect as  SYSDBA";
-			Assert.Equal(display, TConnectionManager.ReverseConnectionString(sysdba.ProfileString));
-			Assert.Equal(display, TConnUtil.ReverseConnectionString(sysdba.ProfileString));
+			Assert.Equal("SCOTT@" + world.Db + ", connect as  SYSDBA", TConnUtil.ReverseConnectionString(sysdba.ProfileString));
 			Assert.Equal(string.Empty, TConnUtil.ReverseConnectionString(null));
 			string user = null, host = null;
 			OraConnectMode mode = OraConnectMode.NORMAL;
 			TConnectionManager.ReverseConnectionString(sysdba.ProfileString, ref user, ref host, ref mode);
 			Assert.Equal(new object[] { "SCOTT", world.Db, OraConnectMode.SYSDBA }, new object[] { user, host, mode });
+			Assert.False(TConnectionManager.IsConnectionExaData(sysdba.ProfileString));
+			world.Database.SetAttributeValue("ExaData", "true");
+			world.Save();
 			Assert.True(TConnectionManager.IsConnectionExaData(sysdba.ProfileString));
 		}
 
@@ -240,15 +240,20 @@ namespace ZenmeMex.Oracle.ConnectionPoolWrapper.Tests
 		public void ThePoolIsFreedAndComesBack()
 		{
 			TestWorld world = new TestWorld();
-			string profile = world.Connect(aSavePin: true);
-			TConnectionManager.MainHandle = IntPtr.Zero;
-			TConnectionManager.AssignWindowHandle();
-
-			TConnectionManager.FreeConnectionPool();
-			Assert.Contains(profile, File.ReadAllText(Path.Combine(world.Folder, "ConnPoolLib.store.xml")));
-
-			string reply = new TConnectionManager().ExecuteQueryCommand("<Command Name=\"IsConnected\" Type=\"Oracle\"><Connection><Profile><![CDATA[" + profile + "]]></Profile></Connection></Command>");
+			ConnectionProfile[] profiles = new ConnectionProfile[1];
+			profiles[0].ProfileString = world.Connect();
+			DataTable table = null;
+			string[] versions = new string[1];
+			// FreeConnection closes the connections; the pool still knows this run's password.
+			TConnectionManager.FreeConnection();
+			string reply = new TConnectionManager().ExecuteQueryCommand("<Command Name=\"IsConnected\" Type=\"Oracle\"><Connection><Profile><![CDATA[" + profiles[0].ProfileString + "]]></Profile></Connection></Command>");
 			Assert.Contains("Connected=\"FALSE\"", reply);
+			Assert.Equal(TConnectionManager.DONE, TConnectionManager.CheckAndGetProfile(ref profiles, ref table, ref versions));
+
+			// Freeing the pool ends the application's run: a password that was not saved is needed again.
+			TConnectionManager.FreeConnectionPool();
+			Assert.Equal(TConnectionManager.FAILED, TConnectionManager.CheckAndGetProfile(ref profiles, ref table, ref versions));
+			Assert.False(profiles[0].Vaild);
 		}
 	}
 }

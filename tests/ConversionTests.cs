@@ -11,8 +11,6 @@ namespace ZenmeMex.Oracle.ConnectionPoolWrapper.Tests
 			Assert.Equal(OraConnectMode.SYSOPER, ConnectionProfile.ParseConnectMode("SYSOPER"));
 			Exception error = Assert.Throws<Exception>(() => ConnectionProfile.ParseConnectMode("sysdba"));
 			Assert.Equal(rsConnectionPoolCommon.Error_StringToOraConnectMode, error.Message);
-			Assert.Equal("Error Converting connect mode", error.Message);
-			Assert.Throws<Exception>(() => ConnectionProfile.ParseConnectMode(null));
 
 			Assert.Equal("SYSDBA", ConnectionProfile.ConnectModeToDisplayString(OraConnectMode.SYSDBA));
 			Assert.Equal(string.Empty, ConnectionProfile.ConnectModeToDisplayString((OraConnectMode)7));

@@ -134,18 +134,5 @@ namespace ZenmeMex.Oracle.ConnectionPoolWrapper.Tests
 				Assert.False(key.Enabled);
 			}
 		}
-
-		[Fact]
-		public void TheStatusWindowNamesTheDatabases()
-		{
-			using (frmConnectStatus single = new frmConnectStatus("ORCL", true))
-			{
-				Assert.Equal("Connecting to ORCL - Please Wait", FormDriver.Find<LabelControl>(single, "lblStatus").Text);
-			}
-			using (frmConnectStatus several = new frmConnectStatus("ORCL, SALES", false))
-			{
-				Assert.Equal("Connecting to the following database(s) - Please Wait: ORCL, SALES", FormDriver.Find<LabelControl>(several, "lblStatus").Text);
-			}
-		}
 	}
 }

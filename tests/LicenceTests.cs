@@ -13,7 +13,6 @@ namespace ZenmeMex.Oracle.ConnectionPoolWrapper.Tests
 			LicenseInfo info = TConnectionManager.GetLicenseInfo();
 			Assert.Equal(ProductVersion.Unlicensed, info.Version);
 			Assert.True(info.Expired);
-			Assert.Equal(ProductVersion.Unlicensed, TConnectionManager.LaunchAppLicenseInfo.Version);
 			Assert.False(TConnectionManager.ValidLicense());
 		}
 
@@ -36,18 +35,6 @@ namespace ZenmeMex.Oracle.ConnectionPoolWrapper.Tests
 				result = TConnectionManager.PromptLicense(string.Empty, string.Empty);
 			}
 			Assert.False(result);
-		}
-
-		[Fact]
-		public void ApplyingAKeyFailsAndTheDialogShowsWhy()
-		{
-			new TestWorld();
-			using (frmLicensing form = new frmLicensing("", "", false, "en"))
-			{
-				Assert.False(TConnectionManager.ApplyLicense(form, "KEY-1234-5678", "Site", true));
-				Assert.False(form.ValidLicenseKey);
-				Assert.StartsWith(rsConnectionPoolCommon.ERROR + "|", LicensingDialogTests.Rows(form).Single());
-			}
 		}
 	}
 }

@@ -38,7 +38,7 @@ namespace ZenmeMex.Oracle.ConnectionPoolWrapper.Tests
 			Assert.Equal(3, granted.PrivAllModules.SubVersion);
 			Assert.True(granted.PrivOutline.DeleteOlNodes && granted.PrivBaseline.DBMSSPM && granted.PrivBaseline.VSysParam);
 			Assert.True(granted.PrivUIA.RecommendIndex.bHaveAccess && granted.PrivUIA.AWR.bHaveAccess && granted.PrivUIA.AWRDBAHistWRControl);
-			Assert.True(granted.PrivUIA.FoglightPA.bHaveAccess && granted.PrivUIA.PATime && granted.PrivUIA.SGA.bHaveAccess);
+			Assert.True(granted.PrivUIA.FoglightPA.bHaveAccess && granted.PrivUIA.PATime && granted.PrivUIA.PASCModule && granted.PrivUIA.SGA.bHaveAccess);
 			Assert.True(granted.PrivAIM.NLSSession && granted.PrivAIM.Parameter && granted.PrivTraceSetup.ViewProcess);
 			Assert.True(granted.PrivSQLTranslation.DBMSSQLTranslator);
 

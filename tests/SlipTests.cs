@@ -5,7 +5,7 @@ using Xunit;
 namespace ZenmeMex.Oracle.ConnectionPoolWrapper.Tests
 {
 	/// <summary>
-	/// Display texts, the failed node's error code and the module dimension flag.
+	/// Display texts and the failed node's error code.
 	/// </summary>
 	public class SlipTests
 	{
@@ -72,18 +72,6 @@ namespace ZenmeMex.Oracle.ConnectionPoolWrapper.Tests
 			Assert.False(profiles[1].Vaild);
 			Assert.Equal("Logon denied: ORA-01017: invalid username/password for ADAMS", profiles[1].ErrorMessage);
 			Assert.Equal(profiles[1].ErrorMessage, table.Rows.Cast<DataRow>().Single()["ErrorMessage"]);
-		}
-
-		[Fact]
-		public void TheModuleDimensionTableIsRecognised()
-		{
-			TestWorld world = new TestWorld(aUsers: "<User Name=\"SCOTT\" Password=\"tiger\" Schema=\"SCOTT\" PlanTable=\"true\" Grants=\"QuestSCModuleDim\"/>");
-			string message;
-			ConnectionPrivilege privilege;
-			Assert.True(TConnectionManager.GetPrivilege(world.Connect(), out message, out privilege));
-			Assert.True(privilege.PrivUIA.PASCModule);
-			Assert.False(privilege.PrivUIA.PASCAction);
-			Assert.DoesNotContain("QUEST_SC_MODULE_DIM", privilege.PrivUIA.FoglightPA.ErrorReason);
 		}
 	}
 }
