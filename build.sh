@@ -14,7 +14,8 @@ done
 gcc -shared -fPIC -O2 -o out/libkernel32.so stubs/kernel32/kernel32.c -ldl
 gcc -shared -fPIC -O2 -o out/ConnPoolLib.dll stubs/ConnPoolLib/ConnPoolLib.c -ldl
 # Each run starts its search for a free display at a number of its own, not at the one the last run may still hold.
-display="-a -n $((100 + $$ % 800))"
+# Without -noreset Xvfb resets when its first client leaves, and a program that connects again at once may be refused.
+display="-a -n $((100 + $$ % 800)) -s -noreset"
 case "$1" in
   test)
     cd out
