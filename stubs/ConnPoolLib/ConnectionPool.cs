@@ -167,8 +167,8 @@ namespace ConnPoolLib.StandIn
 		/// </summary>
 		private static string CurrentHome(OracleWorld aWorld)
 		{
-			OracleHomeInfo home = aWorld.FindHome(FCurrentHome) ?? aWorld.FindHome(FStore.DefaultHome) ?? aWorld.DefaultHome;
-			return home == null ? string.Empty : home.Folder;
+			OracleHomeInfo home = aWorld.FindHome(FCurrentHome);
+			return home == null ? DefaultHome(aWorld) : home.Folder;
 		}
 
 		/// <summary>
