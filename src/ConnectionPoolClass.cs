@@ -125,8 +125,8 @@ namespace ZenmeMex.Oracle.ConnectionPoolWrapper
           Filename = Path.GetTempPath() + "tmp" + FileNumber.ToString("x") + ".tmp";
           //read the contents from the lib dll
           string temp = File.ReadAllText(Filename);
-          // Only the reply file is removed here; the request file written above stays in the temp
-          // folder.
+          // Only the reply file is removed here; the library deletes the request file once it has
+          // read it.
           File.Delete(Filename);
           return temp;
         }

@@ -1,12 +1,12 @@
 namespace ZenmeMex.Oracle.ConnectionPoolWrapper
 {
    using ZenmeMex.Common.Business;
-   using System.Collections.Generic;
+   using System.Collections.Concurrent;
 
    /// <summary>
    /// Static helpers that wrap TConnectionManager calls and keep two process-wide caches: reversed
-   /// connection strings and profiles already seen as connected. The caches are plain dictionaries
-   /// with no locking, so concurrent callers share them unsynchronized.
+   /// connection strings and profiles already seen as connected. The caches are concurrent
+   /// dictionaries, so callers on several threads can share them.
    /// </summary>
    public static class TConnUtil
    {
@@ -129,8 +129,8 @@ namespace ZenmeMex.Oracle.ConnectionPoolWrapper
       /// <summary>
       /// Used as a set: each key maps to itself and only key presence is ever tested.
       /// </summary>
-      static private Dictionary<string, string> ConnectedAlready = new Dictionary<string, string>();
+      static private ConcurrentDictionary<string, string> ConnectedAlready = new ConcurrentDictionary<string, string>();
 
-      static private Dictionary<string, string> ReversedConnectionProfile = new Dictionary<string, string>();
+      static private ConcurrentDictionary<string, string> ReversedConnectionProfile = new ConcurrentDictionary<string, string>();
    }
 }

@@ -1,6 +1,7 @@
 namespace ZenmeMex.Oracle.ConnectionPoolWrapper
 {
 	using System;
+	using System.Collections.Concurrent;
 	using System.Collections.Generic;
 	using System.Data;
 	using System.Diagnostics;
@@ -906,7 +907,7 @@ namespace ZenmeMex.Oracle.ConnectionPoolWrapper
                                     // Without one, parameterNode stays null and this line throws.
                                     XmlAttribute arrayValue = parameterNode.Attributes["parameterCode"];
                                     string arrayCode = arrayValue != null ? arrayValue.Value : null;
-                                    string parameterValue = TXMLOperator.HtmlDecode(parameterNode.FirstChild.Value);
+                                    string parameterValue = parameterNode.FirstChild != null ? TXMLOperator.HtmlDecode(parameterNode.FirstChild.Value) : null;
                                     List<TArgMsg> msgVariables = new List<TArgMsg>();
                                     
                                     TArgMsg msg = new TArgMsg();
@@ -2515,6 +2516,10 @@ namespace ZenmeMex.Oracle.ConnectionPoolWrapper
 						TConnectionManager.ResetEnvironment(strPath);
 					}
 				}
+				else
+				{
+					result = TConnectionManager.FAILED;
+				}
 			}
 			return result;
 		}
@@ -2522,18 +2527,19 @@ namespace ZenmeMex.Oracle.ConnectionPoolWrapper
 
 		private static string ReadEntropy(string strKey, string strPath)
 		{
-			RegistryKey key = Registry.CurrentUser.OpenSubKey(strKey);
-
-			// A missing key or value yields an empty string, and Encryption treats an empty string
-			// as "no entropy yet".
-			if (key == null) { return ""; }
-			if (key.GetValue(strPath) != null)
+			using (RegistryKey key = Registry.CurrentUser.OpenSubKey(strKey))
 			{
-				return (string)key.GetValue(strPath);
-			}
-			else
-			{
-				return "";
+				// A missing key or value yields an empty string, and Encryption treats an empty
+				// string as "no entropy yet".
+				if (key == null) { return ""; }
+				if (key.GetValue(strPath) != null)
+				{
+					return (string)key.GetValue(strPath);
+				}
+				else
+				{
+					return "";
+				}
 			}
 		}
 
@@ -2550,6 +2556,7 @@ namespace ZenmeMex.Oracle.ConnectionPoolWrapper
             if (key != null)
             {
                 key.SetValue(strPath, strEntropy);
+                key.Close();
             }
 		}
 
@@ -2973,8 +2980,8 @@ namespace ZenmeMex.Oracle.ConnectionPoolWrapper
 			return result;
 		}
 
-        private static Dictionary<string, string[]> KnownValidConnectionProfile = new Dictionary<string, string[]>();
-        private static HashSet<string> KnownConnectedConnectionProfile = new HashSet<string>();
+        private static ConcurrentDictionary<string, string[]> KnownValidConnectionProfile = new ConcurrentDictionary<string, string[]>();
+        private static ConcurrentDictionary<string, string> KnownConnectedConnectionProfile = new ConcurrentDictionary<string, string>();
 
 		private static string ToKeyIsConnectionProfileValid(ConnectionProfile[] aProfileList)
         {
@@ -2993,7 +3000,7 @@ namespace ZenmeMex.Oracle.ConnectionPoolWrapper
             var id = ToKeyIsConnected(aList);
             // A profile list is remembered after the first positive answer. A later disconnect is
             // not noticed through this overload.
-            if (KnownConnectedConnectionProfile.Contains(id))
+            if (KnownConnectedConnectionProfile.ContainsKey(id))
                 return DONE;
             ConnectionProfile[] aProfileList = new ConnectionProfile[aList.Length];
             int i = 0;
@@ -3012,7 +3019,7 @@ namespace ZenmeMex.Oracle.ConnectionPoolWrapper
             var r = TConnectionManager.IsConnected(aProfileList, out aHost, out aStatus, out aSingle);
             if (r == DONE)
             {
-                KnownConnectedConnectionProfile.Add(id);
+                KnownConnectedConnectionProfile[id] = id;
             }
 
             return r;

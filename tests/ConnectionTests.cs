@@ -133,6 +133,14 @@ namespace ZenmeMex.Oracle.ConnectionPoolWrapper.Tests
 		}
 
 		[Fact]
+		public void ProfilesConnectedOnSeveralThreadsAreAllRemembered()
+		{
+			string[] profiles = Enumerable.Range(0, 200000).Select(i => "ConnectionProfile_THREAD" + i).ToArray();
+			System.Threading.Tasks.Parallel.ForEach(profiles, TConnUtil.Connected);
+			Assert.Empty(profiles.Where(p => !TConnUtil.IsConnectedAlready(p)));
+		}
+
+		[Fact]
 		public void TheLoginInformationOfAProfile()
 		{
 			TestWorld world = new TestWorld(aUsers: "<User Name=\"SCOTT\" Password=\"tiger\" Schema=\"SALES\" PlanTable=\"true\" Grants=\"\"/>");
