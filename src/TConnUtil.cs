@@ -29,8 +29,8 @@ namespace ZenmeMex.Oracle.ConnectionPoolWrapper
       }
 
       /// <summary>
-      /// A result of 0 from IsConnectionProfileValid means valid; any other value is treated as
-      /// invalid. A valid profile is also remembered as connected.
+      /// DONE from IsConnectionProfileValid means valid; any other value is treated as invalid. A
+      /// valid profile is also remembered as connected.
       /// </summary>
       public static bool CheckConnection(string aConnectionProfile)
       {
@@ -38,7 +38,7 @@ namespace ZenmeMex.Oracle.ConnectionPoolWrapper
 
          // The manager takes an array of profiles, so a single profile is wrapped in a one-element
          // array.
-         var isValid = TConnectionManager.IsConnectionProfileValid(new[] { aConnectionProfile }, TBaseCommon.ProductModule.ProductModule_None) == 0;
+         var isValid = TConnectionManager.IsConnectionProfileValid(new[] { aConnectionProfile }, TBaseCommon.ProductModule.ProductModule_None) == TConnectionManager.DONE;
          if (isValid)
          {
             Connected(aConnectionProfile);
@@ -53,7 +53,7 @@ namespace ZenmeMex.Oracle.ConnectionPoolWrapper
       {
          if (string.IsNullOrEmpty(aConnectionProfile)) { return false; }
 
-         var isValid = TConnectionManager.IsConnectionProfileValid(new[] { aConnectionProfile }, aCaller) == 0;
+         var isValid = TConnectionManager.IsConnectionProfileValid(new[] { aConnectionProfile }, aCaller) == TConnectionManager.DONE;
          if (isValid)
          {
             Connected(aConnectionProfile);
@@ -72,7 +72,7 @@ namespace ZenmeMex.Oracle.ConnectionPoolWrapper
             return false;
          }
 
-         var isValid = TConnectionManager.IsConnectionProfileValid(new[] { aConnectionProfile1, aConnectionProfile2 }, TBaseCommon.ProductModule.ProductModule_None) == 0;
+         var isValid = TConnectionManager.IsConnectionProfileValid(new[] { aConnectionProfile1, aConnectionProfile2 }, TBaseCommon.ProductModule.ProductModule_None) == TConnectionManager.DONE;
          // Both profiles are marked connected only when the combined check returns 0; on failure
          // neither is recorded, even if one of them alone would be valid.
          if (isValid)
@@ -98,7 +98,7 @@ namespace ZenmeMex.Oracle.ConnectionPoolWrapper
             return true;
          }
 
-         var isConnected = TConnectionManager.IsConnected(new [] { aConnectionProfile }) == 0;
+         var isConnected = TConnectionManager.IsConnected(new [] { aConnectionProfile }) == TConnectionManager.DONE;
          if (isConnected)
          {
             Connected(aConnectionProfile);

@@ -1215,7 +1215,7 @@ namespace ZenmeMex.Oracle.ConnectionPoolWrapper
             bool qaitOverride = QAITOverride(aProfile) && !bolNewedConnection;
             // IsConnected runs before CheckConnection, so notConnected describes the state before
             // this call. Only then are connect events and statistics raised further down.
-            bool notConnected = ZenmeMex.Oracle.ConnectionPoolWrapper.TConnectionManager.IsConnected(aProfile, out host, out showStatus, out singleConnect) == -1;
+            bool notConnected = ZenmeMex.Oracle.ConnectionPoolWrapper.TConnectionManager.IsConnected(aProfile, out host, out showStatus, out singleConnect) == TConnectionManager.FAILED;
             if (qaitOverride)
             {
                 System.Data.DataTable dt = new System.Data.DataTable();
@@ -1228,8 +1228,8 @@ namespace ZenmeMex.Oracle.ConnectionPoolWrapper
                     qaitTempProfile.Pin = aProfile[0].Pin;
                 }
 
-                // Zero is DONE. The flag is set only after the override connection actually opens.
-                if (ZenmeMex.Oracle.ConnectionPoolWrapper.TConnectionManager.NewConnection(ref qaitTempProfile, ref dt) == 0)
+                // The flag is set only after the override connection actually opens.
+                if (ZenmeMex.Oracle.ConnectionPoolWrapper.TConnectionManager.NewConnection(ref qaitTempProfile, ref dt) == TConnectionManager.DONE)
                 {
                     bolNewedConnection = true;
                 }
@@ -3561,6 +3561,6 @@ namespace ZenmeMex.Oracle.ConnectionPoolWrapper
             }
         }
 
-        public static IntPtr MainHandle = new IntPtr(0);
+        public static IntPtr MainHandle = IntPtr.Zero;
     }
 }
