@@ -234,20 +234,20 @@ namespace ZenmeMex.Oracle.ConnectionPoolWrapper
 			{
 				if (!string.IsNullOrEmpty(aProfile.ProfileString))
 				{
-					string newProfileString = @"ConnectionProfile_";
+					string profilePrefix = @"ConnectionProfile_";
 
-                    int prefixIndex = 0;
+                    int atIndex = 0;
                     // When there is no '@', the user name stays empty, and the password is then
                     // encrypted with the unprefixed entropy.
-                    prefixIndex = aProfile.ProfileString.IndexOf("@");
+                    atIndex = aProfile.ProfileString.IndexOf("@");
 
-                    if (prefixIndex != -1)
+                    if (atIndex != -1)
                     {
                         // Takes the text between the fixed prefix and the first '@'. For
                         // "ConnectionProfile_scott@orcl", the prefix length is 18 and '@' is at
                         // 23, so the result is the 5-character "scott". If '@' appears before
                         // index 18, Substring throws.
-                        aUserName = aProfile.ProfileString.Substring(newProfileString.Length, prefixIndex - newProfileString.Length);
+                        aUserName = aProfile.ProfileString.Substring(profilePrefix.Length, atIndex - profilePrefix.Length);
                     }
 				}
 			}
@@ -905,8 +905,8 @@ namespace ZenmeMex.Oracle.ConnectionPoolWrapper
                                     }
                                     // When ErrorCode is set, a Parameter child is expected.
                                     // Without one, parameterNode stays null and this line throws.
-                                    XmlAttribute arrayValue = parameterNode.Attributes["parameterCode"];
-                                    string arrayCode = arrayValue != null ? arrayValue.Value : null;
+                                    XmlAttribute parameterCodeAttribute = parameterNode.Attributes["parameterCode"];
+                                    string parameterCode = parameterCodeAttribute != null ? parameterCodeAttribute.Value : null;
                                     string parameterValue = parameterNode.FirstChild != null ? TXMLOperator.HtmlDecode(parameterNode.FirstChild.Value) : null;
                                     List<TArgMsg> msgVariables = new List<TArgMsg>();
                                     
@@ -914,9 +914,9 @@ namespace ZenmeMex.Oracle.ConnectionPoolWrapper
                                     // A parameterCode means the argument is itself a message code
                                     // with an optional value. Otherwise the decoded text is passed
                                     // as a literal argument.
-                                    if (!string.IsNullOrEmpty(arrayCode))
+                                    if (!string.IsNullOrEmpty(parameterCode))
                                     {
-                                        msg.ArgMsgCode = arrayCode;
+                                        msg.ArgMsgCode = parameterCode;
                                         if (!string.IsNullOrEmpty(parameterValue))
                                         {
                                             msg.ArgPara = parameterValue;
@@ -975,10 +975,10 @@ namespace ZenmeMex.Oracle.ConnectionPoolWrapper
 				{
 					if (GetXmlAttribute(aDocument, i, "Success").ToUpper() == "TRUE")
 					{
-						string vaAOut = GetConnectionNodeValue(aDocument, i, "FullVer");
-						if (!string.IsNullOrEmpty(vaAOut))
+						string fullVersion = GetConnectionNodeValue(aDocument, i, "FullVer");
+						if (!string.IsNullOrEmpty(fullVersion))
 						{
-							aDBVersion[i] = vaAOut;
+							aDBVersion[i] = fullVersion;
 						}
 						else
 						{
@@ -2585,8 +2585,8 @@ namespace ZenmeMex.Oracle.ConnectionPoolWrapper
 		static string GenRandomEntropy()
 		{
 			var bytes = new byte[12];
-			var number = new System.Security.Cryptography.RNGCryptoServiceProvider();
-			number.GetBytes(bytes);
+			var random = new System.Security.Cryptography.RNGCryptoServiceProvider();
+			random.GetBytes(bytes);
 			// Twelve random bytes are read as six UTF-16 characters and then hex encoded, which
 			// gives a 24-character entropy string.
 			return StringToHexString(Encoding.Unicode.GetString(bytes));
@@ -2624,19 +2624,19 @@ namespace ZenmeMex.Oracle.ConnectionPoolWrapper
 			// without a prefix or suffix.
 			if (!string.IsNullOrEmpty(strUserName) && strUserName.Length > 1)
 			{
-				string email = StringToHexString(strUserName);
+				string hexUserName = StringToHexString(strUserName);
 
-				if (email.Length > 2)
+				if (hexUserName.Length > 2)
 				{
 					// The entropy depends on the user name. For "AB" the UTF-16 bytes are 41 00 42
 					// 00, so the hex is "41004200" and the entropy becomes "4" + stored entropy +
 					// "1". Any user name of two or more characters gives at least eight hex
 					// characters, so this branch is the one taken.
-					strEntropy = email[0] + strEntropy + email[1];
+					strEntropy = hexUserName[0] + strEntropy + hexUserName[1];
 				}
-				else if (email.Length > 1)
+				else if (hexUserName.Length > 1)
 				{
-					strEntropy = email[0] + strEntropy;
+					strEntropy = hexUserName[0] + strEntropy;
 				}
 			}
 

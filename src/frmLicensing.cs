@@ -594,9 +594,9 @@ namespace ZenmeMex.Oracle.ConnectionPoolWrapper
 		private string Obfuscation(bool aIsQSAuth, string aKey)
 		{
 			int length;
-			int num;
-			int num1;
-			int num2;
+			int firstDash;
+			int secondDash;
+			int thirdDash;
 			string str = aKey;
 			if (string.IsNullOrEmpty(aKey))
 			{
@@ -608,11 +608,11 @@ namespace ZenmeMex.Oracle.ConnectionPoolWrapper
 			// result is "******EF-GH".
 			if (!aIsQSAuth)
 			{
-				num = aKey.IndexOf("-");
+				firstDash = aKey.IndexOf("-");
 				// No dash at all, or a leading dash, counts as an unexpected format. Up to 23
 				// characters become just the format text. A 30-character key becomes 7 asterisks
 				// followed by that text.
-				if (num <= 0)
+				if (firstDash <= 0)
 				{
 					if (length <= UNEXPECTED_LEN)
 					{
@@ -625,21 +625,21 @@ namespace ZenmeMex.Oracle.ConnectionPoolWrapper
 				}
 				else
 				{
-					// num2 is only read when num1 > 0, so the search from position 0 when num1 is
-					// -1 has no effect.
-					num1 = aKey.IndexOf("-", num + 1);
-					num2 = aKey.IndexOf("-", num1 + 1);
+					// thirdDash is only read when secondDash > 0, so the search from position 0 when
+					// secondDash is -1 has no effect.
+					secondDash = aKey.IndexOf("-", firstDash + 1);
+					thirdDash = aKey.IndexOf("-", secondDash + 1);
 					// With at least two dashes, the asterisks replace every character up to and
 					// including the dash, so the masked string keeps the key's length.
-					if (num1 > 0)
+					if (secondDash > 0)
 					{
-						if (num2 <= 0)
+						if (thirdDash <= 0)
 						{
-							str = string.Concat("".PadLeft(num + 1, '*'), aKey.Substring(num + 1, length - num - 1));
+							str = string.Concat("".PadLeft(firstDash + 1, '*'), aKey.Substring(firstDash + 1, length - firstDash - 1));
 						}
 						else
 						{
-							str = string.Concat("".PadLeft(num1 + 1, '*'), aKey.Substring(num1 + 1, length - num1 - 1));
+							str = string.Concat("".PadLeft(secondDash + 1, '*'), aKey.Substring(secondDash + 1, length - secondDash - 1));
 						}
 					}
 				}
