@@ -1,7 +1,6 @@
 using System;
 using System.Globalization;
 using System.IO;
-using System.IO;
 using System.Runtime.InteropServices;
 
 using ZenmeMex.Common.Business;
@@ -82,11 +81,10 @@ namespace ZenmeMex.Oracle.ConnectionPoolWrapper
       {
         FileStem = FileStem.Remove(LastIndex);
       }
-      CultureInfo ci = CultureInfo.InvariantCulture;
       // The stem is read as hex because the reply file name is rebuilt with ToString("x"); a stem
       // that is not valid hex, or too long for an int, makes this return false and Execute gives
       // an empty string.
-      return Int32.TryParse(FileStem, NumberStyles.HexNumber, ci, out aFileNumber);
+      return Int32.TryParse(FileStem, NumberStyles.HexNumber, CultureInfo.InvariantCulture, out aFileNumber);
     }
 
     //some initialization for the connection pool library

@@ -2240,19 +2240,19 @@ namespace ZenmeMex.Oracle.ConnectionPoolWrapper
 							// AWR Table : DBA_HIST_SNAPSHOT
 							if (GetXmlAttribute(doc, 8, "DBAHistSnapshot").ToUpper() == "FALSE")
 							{
-								aErrorMsg += "\n\t" + "SYS.DBA_HIST_SNAPSHOT";
+								aErrorMsg += ConnConstants.SYSDBA_HIST_SNAPSHOT;
 							}
 							else { aPrivilege.PrivUIA.AWRDBAHistSnapshot = true; }
 							// AWR Table : DBA_HIST_SQLTEXT
 							if (GetXmlAttribute(doc, 8, "DBAHistSqlText").ToUpper() == "FALSE")
 							{
-								aErrorMsg += "\n\t" + "SYS.DBA_HIST_SQLTEXT";
+								aErrorMsg += ConnConstants.SYSDBA_HIST_SQLTEXT;
 							}
 							else { aPrivilege.PrivUIA.AWRDBAHistSQLText = true; }
 							// AWR Table : DBA_HIST_SQLSTAT
 							if (GetXmlAttribute(doc, 8, "DBAHistSqlStat").ToUpper() == "FALSE")
 							{
-								aErrorMsg += "\n\t" + "SYS.DBA_HIST_SQLSTAT";
+								aErrorMsg += ConnConstants.SYSDBA_HIST_SQLSTAT;
 							}
 							else { aPrivilege.PrivUIA.AWRDBAHistSQLStat = true; }
 							// AWR Table : DBA_HIST_WR_CONTROL
@@ -2289,52 +2289,52 @@ namespace ZenmeMex.Oracle.ConnectionPoolWrapper
 						aErrorMsg = ZenmeMex.Oracle.ConnectionPoolWrapper.rsConnectionPoolCommon.TheBelowFoglightPARepositoryTableSDoesNotExist;
 						if (GetXmlAttribute(doc, 8, "QuestSCActionDim").ToUpper() == "FALSE")
 						{
-							aErrorMsg += "\n\t" + "QUEST_SC_ACTION_DIM";
+							aErrorMsg += ConnConstants.QUEST_SC_ACTION_DIM;
 						}
 						else { aPrivilege.PrivUIA.PASCAction = true; }
 						if (GetXmlAttribute(doc, 8, "QuestSCClientInfoDim").ToUpper() == "FALSE")
 						{
-							aErrorMsg += "\n\t" + "QUEST_SC_CLIENT_INFO_DIM";
+							aErrorMsg += ConnConstants.QUEST_SC_CLIENT_INFO_DIM;
 						}
 						else { aPrivilege.PrivUIA.PASCClientInfo = true; }
 						if (GetXmlAttribute(doc, 8, "QuestSCModuleDim").ToUpper() == "FALSE")
 						{
-							aErrorMsg += "\n\t" + "QUEST_SC_MODULE_DIM";
+							aErrorMsg += ConnConstants.QUEST_SC_MODULE_DIM;
 						}
 						else { aPrivilege.PrivUIA.PASCModule = true; }
 						if (GetXmlAttribute(doc, 8, "QuestSCSqlStatFact").ToUpper() == "FALSE")
 						{
-							aErrorMsg += "\n\t" + "QUEST_SC_SQL_STAT_FACT";
+							aErrorMsg += ConnConstants.QUEST_SC_SQL_STAT_FACT;
 						}
 						else { aPrivilege.PrivUIA.PASCSQLStatFact = true; }
 						if (GetXmlAttribute(doc, 8, "QuestSCSqlSyntaxDim").ToUpper() == "FALSE")
 						{
-							aErrorMsg += "\n\t" + "QUEST_SC_SQL_SYNTAX_DIM";
+							aErrorMsg += ConnConstants.QUEST_SC_SQL_SYNTAX_DIM;
 						}
 						else { aPrivilege.PrivUIA.PASCSQLSyntax = true; }
 						if (GetXmlAttribute(doc, 8, "QuestCtrlPyramidLevels").ToUpper() == "FALSE")
 						{
-							aErrorMsg += "\n\t" + "QUEST_CTRL_PYRAMID_LEVELS";
+							aErrorMsg += ConnConstants.QUEST_CTRL_PYRAMID_LEVELS;
 						}
 						else { aPrivilege.PrivUIA.PACtrlPyramidLevels = true; }
 						if (GetXmlAttribute(doc, 8, "QuestDbUserDim").ToUpper() == "FALSE")
 						{
-							aErrorMsg += "\n\t" + "QUEST_DB_USER_DIM";
+							aErrorMsg += ConnConstants.QUEST_DB_USER_DIM;
 						}
 						else { aPrivilege.PrivUIA.PADBUser = true; }
 						if (GetXmlAttribute(doc, 8, "QuestInstanceDim").ToUpper() == "FALSE")
 						{
-							aErrorMsg += "\n\t" + "QUEST_INSTANCE_DIM";
+							aErrorMsg += ConnConstants.QUEST_INSTANCE_DIM;
 						}
 						else { aPrivilege.PrivUIA.PAInstance = true; }
 						if (GetXmlAttribute(doc, 8, "QuestProgramDim").ToUpper() == "FALSE")
 						{
-							aErrorMsg += "\n\t" + "QUEST_PROGRAM_DIM";
+							aErrorMsg += ConnConstants.QUEST_PROGRAM_DIM;
 						}
 						else { aPrivilege.PrivUIA.PAProgram = true; }
 						if (GetXmlAttribute(doc, 8, "QuestTimeDim").ToUpper() == "FALSE")
 						{
-							aErrorMsg += "\n\t" + "QUEST_TIME_DIM";
+							aErrorMsg += ConnConstants.QUEST_TIME_DIM;
 						}
 						else { aPrivilege.PrivUIA.PATime = true; }
 
@@ -2349,18 +2349,18 @@ namespace ZenmeMex.Oracle.ConnectionPoolWrapper
 						}
 
 						// AIM Privileges
-						aPrivilege.PrivAIM.Database = (GetXmlAttribute(doc, 9, "DATABASE").ToUpper() == "FALSE" ? false : true);
-						aPrivilege.PrivAIM.Instance = (GetXmlAttribute(doc, 9, "INSTANCE").ToUpper() == "FALSE" ? false : true);
-						aPrivilege.PrivAIM.NLSDatabase = (GetXmlAttribute(doc, 9, "NLSDATABASE").ToUpper() == "FALSE" ? false : true);
-						aPrivilege.PrivAIM.NLSInstance = (GetXmlAttribute(doc, 9, "NLSINSTANCE").ToUpper() == "FALSE" ? false : true);
-						aPrivilege.PrivAIM.NLSSession = (GetXmlAttribute(doc, 9, "NLSSESSION").ToUpper() == "FALSE" ? false : true);
-						aPrivilege.PrivAIM.Option = (GetXmlAttribute(doc, 9, "OPTION").ToUpper() == "FALSE" ? false : true);
+						aPrivilege.PrivAIM.Database = GetXmlAttribute(doc, 9, "DATABASE").ToUpper() != "FALSE";
+						aPrivilege.PrivAIM.Instance = GetXmlAttribute(doc, 9, "INSTANCE").ToUpper() != "FALSE";
+						aPrivilege.PrivAIM.NLSDatabase = GetXmlAttribute(doc, 9, "NLSDATABASE").ToUpper() != "FALSE";
+						aPrivilege.PrivAIM.NLSInstance = GetXmlAttribute(doc, 9, "NLSINSTANCE").ToUpper() != "FALSE";
+						aPrivilege.PrivAIM.NLSSession = GetXmlAttribute(doc, 9, "NLSSESSION").ToUpper() != "FALSE";
+						aPrivilege.PrivAIM.Option = GetXmlAttribute(doc, 9, "OPTION").ToUpper() != "FALSE";
 						// AIM's parameter access reuses the runtime Parameter privilege rather
 						// than node 9.
 						aPrivilege.PrivAIM.Parameter = aPrivilege.PrivRunTime.Parameter;
-						aPrivilege.PrivAIM.ProductComponentVersion = (GetXmlAttribute(doc, 9, "PRODUCTCOMPONENTVERSION").ToUpper() == "FALSE" ? false : true);
-						aPrivilege.PrivAIM.SGAInfo = (GetXmlAttribute(doc, 9, "SGAINFO").ToUpper() == "FALSE" ? false : true);
-						aPrivilege.PrivAIM.StatLevel = (GetXmlAttribute(doc, 9, "STATLEVEL").ToUpper() == "FALSE" ? false : true);
+						aPrivilege.PrivAIM.ProductComponentVersion = GetXmlAttribute(doc, 9, "PRODUCTCOMPONENTVERSION").ToUpper() != "FALSE";
+						aPrivilege.PrivAIM.SGAInfo = GetXmlAttribute(doc, 9, "SGAINFO").ToUpper() != "FALSE";
+						aPrivilege.PrivAIM.StatLevel = GetXmlAttribute(doc, 9, "STATLEVEL").ToUpper() != "FALSE";
 
 						// QuestSGA
 						if (aPrivilege.PrivAllModules.Version >= 9)
